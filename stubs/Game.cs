@@ -7,7 +7,7 @@ namespace BepInEx
 {
     public class BepInPlugin(string guid, string name, string version) : Attribute;
 
-    public class BaseUnityPlugin : UnityEngine.MonoBehaviour
+    public class BaseUnityPlugin : MonoBehaviour
     {
         public Configuration.ConfigFile Config = new();
     }
